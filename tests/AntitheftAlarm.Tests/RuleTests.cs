@@ -60,16 +60,19 @@ public class FakeDevicePowerInfoTests
     {
         var powerInfo = new FakeDevicePowerInfo();
         var changes = 0;
+        bool? raised = null;
         using var flipped = new ManualResetEventSlim();
+        // Asserted on the test's thread: a failure on the timer's thread would abort the whole run.
         powerInfo.IsChargingChanged = isCharging =>
         {
-            Assert.False(isCharging);
+            raised = isCharging;
             Interlocked.Increment(ref changes);
             flipped.Set();
         };
         Assert.True(powerInfo.IsCharging);
 
         Assert.True(flipped.Wait(15000));
+        Assert.False(raised);
         Assert.False(powerInfo.IsCharging);
         powerInfo.Stop();
         Thread.Sleep(11000);

@@ -43,7 +43,7 @@ namespace AntitheftAlarm.Android
 
         /// <summary>
         /// A missing key leaves the current value unchanged, so a fresh bundle keeps the defaults
-        /// of false.
+        /// of false. A restored sounding flag starts the siren again on this instance's player.
         /// </summary>
         public void Deserialize(Bundle bundle)
         {
@@ -59,6 +59,10 @@ namespace AntitheftAlarm.Android
             if (bundle.ContainsKey(IsAlarmSoundingBundleKey))
             {
                 IsAlarmSounding = bundle.GetBoolean(IsAlarmSoundingBundleKey);
+                if (IsAlarmSounding)
+                {
+                    SoundAlarm();
+                }
             }
         }
 
@@ -97,11 +101,13 @@ namespace AntitheftAlarm.Android
         }
 
         /// <summary>
-        /// Only stops playback. The flags stay as they were, so state saved earlier is unaffected.
+        /// Stops playback and releases the player, which cannot be used afterwards. The flags stay
+        /// as they were, so state saved earlier is unaffected.
         /// </summary>
         public void Abort()
         {
             _mediaPlayer.Stop();
+            _mediaPlayer.Release();
         }
     }
 }

@@ -107,8 +107,8 @@ namespace AntitheftAlarm.Android
         {
             base.OnDestroy();
             Logger.Info("MainActivity.OnDestroy {0}", _id);
-            // Stops the siren when the activity is destroyed. On recreation the sounding flag
-            // comes back from the bundle, but the sound does not.
+            // Stops the siren and releases its player when the activity is destroyed. On
+            // recreation the sounding flag comes back from the bundle and restarts the siren.
             _alarm.Abort();
             _powerInfo.Stop();
             

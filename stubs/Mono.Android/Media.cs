@@ -30,8 +30,14 @@ namespace Android.Media
     {
         internal static readonly HashSet<MediaPlayer> Playing = new();
         bool _stopped;
+        bool _released;
 
-        MediaPlayer() { }
+        MediaPlayer() => Unreleased++;
+
+        /// <summary>
+        /// Host side: how many players hold the device's media resources, not yet released.
+        /// </summary>
+        public static int Unreleased { get; private set; }
 
         /// <summary>
         /// Gives a prepared player for the raw resource, or null when there is no such file.
@@ -56,5 +62,15 @@ namespace Android.Media
         }
 
         public void Prepare() => _stopped = false;
+
+        public void Release()
+        {
+            if (!_released)
+            {
+                _released = true;
+                Unreleased--;
+                Stop();
+            }
+        }
     }
 }

@@ -124,7 +124,9 @@ public class JobTests : IDisposable
     {
         var first = Start(BatteryStatus.Charging);
         first.IsArmedCheckBox.PerformClick();
+        var players = MediaPlayer.Unreleased;
         var armed = Rotate(first);
+        Assert.Equal(players, MediaPlayer.Unreleased);
         Assert.True(armed.IsArmedCheckBox.Checked);
         Assert.True(armed.ArmedMessageTextView.IsShown);
 
@@ -132,9 +134,10 @@ public class JobTests : IDisposable
         Assert.False(first.DisarmButton.IsShown);
         var sounding = Rotate(armed);
         Assert.True(sounding.DisarmButton.IsShown);
-        Assert.False(_audio.IsMusicActive);
+        Assert.True(_audio.IsMusicActive);
 
         sounding.DisarmButton.PerformClick();
+        Assert.False(_audio.IsMusicActive);
         Assert.True(sounding.NotChargingLayout.IsShown);
     }
 }

@@ -29,15 +29,15 @@ namespace Android.Media
     public class MediaPlayer
     {
         internal static readonly HashSet<MediaPlayer> Playing = new();
+        static readonly HashSet<MediaPlayer> Held = new();
         bool _stopped;
-        bool _released;
 
-        MediaPlayer() => Unreleased++;
+        MediaPlayer() => Held.Add(this);
 
         /// <summary>
         /// Host side: how many players hold the device's media resources, not yet released.
         /// </summary>
-        public static int Unreleased { get; private set; }
+        public static int Unreleased => Held.Count;
 
         /// <summary>
         /// Gives a prepared player for the raw resource, or null when there is no such file.
@@ -65,12 +65,8 @@ namespace Android.Media
 
         public void Release()
         {
-            if (!_released)
-            {
-                _released = true;
-                Unreleased--;
-                Stop();
-            }
+            Held.Remove(this);
+            Stop();
         }
     }
 }

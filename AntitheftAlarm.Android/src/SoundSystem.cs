@@ -16,7 +16,7 @@ namespace AntitheftAlarm.Android
             _audioManager = context.GetSystemService(global::Android.Content.Context.AudioService) as AudioManager;
         }
 
-        public int MusicVoume
+        public int MusicVolume
         {
             get
             {
@@ -36,7 +36,7 @@ namespace AntitheftAlarm.Android
         public void SetMaxMusicVolume()
         {
             var maxVolume = _audioManager.GetStreamMaxVolume(AlarmStream);
-            MusicVoume = maxVolume;
+            MusicVolume = maxVolume;
             
         }
    }

@@ -13,7 +13,7 @@ namespace AntitheftAlarm.Android
 
         public SoundSystem(Context context)
         {
-            _audioManager = context.GetSystemService(global::Android.Content.Context.AudioService) as AudioManager;
+            _audioManager = context.GetSystemService(Context.AudioService) as AudioManager;
         }
 
         public int MusicVolume

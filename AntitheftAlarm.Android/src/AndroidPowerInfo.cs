@@ -68,11 +68,11 @@ namespace AntitheftAlarm.Android
                 Logger.Info("Delegate is available");
                 // The handler is bound to the thread calling OnReceive, which for this
                 // registration is the main thread.
-                var w = new Handler();
+                var handler = new Handler();
 
                 // Waits 500 ms so the sticky battery status reflects the new plug state before it
                 // is read again.
-                w.PostDelayed(() =>
+                handler.PostDelayed(() =>
                                   {
                                       IsCharging = GetCurrentBatteryChargingStatus(context);
                                       Logger.Info("Setting Charging Value: {0}", IsCharging);

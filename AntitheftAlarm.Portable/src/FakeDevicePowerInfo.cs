@@ -12,10 +12,10 @@ namespace AntitheftAlarm.Portable
         public FakeDevicePowerInfo()
         {
             IsCharging = true;
-            TimeSpan maxTimeout = new TimeSpan(0, 0, IntervalInSeconds);
+            TimeSpan interval = new TimeSpan(0, 0, IntervalInSeconds);
             // First tick fires after one interval, then repeats each interval; the AutoResetEvent
             // state is never read by the callback.
-            _timer = new Timer(TimerOnClick, new AutoResetEvent(false), maxTimeout, maxTimeout);
+            _timer = new Timer(TimerOnTick, new AutoResetEvent(false), interval, interval);
         }
 
         private const int IntervalInSeconds = 10;
@@ -32,7 +32,7 @@ namespace AntitheftAlarm.Portable
         /// Runs on a thread-pool thread, so IsChargingChanged handlers are called off the caller's
         /// thread.
         /// </summary>
-        private void TimerOnClick(object stateInfo)
+        private void TimerOnTick(object stateInfo)
         {
             // Skips a tick that arrives while the previous one is still running.
             if (_isInTick)

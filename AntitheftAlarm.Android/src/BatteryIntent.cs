@@ -24,8 +24,7 @@ namespace AntitheftAlarm.Android
         {
             get
             {
-                var status = _internalIntent.GetIntExtra("status", DefaultBatteryStatus);
-                return (BatteryStatus)status;
+                return (BatteryStatus)_internalIntent.GetIntExtra("status", DefaultBatteryStatus);
             }
         }
 

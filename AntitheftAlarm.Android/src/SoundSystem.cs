@@ -35,8 +35,7 @@ namespace AntitheftAlarm.Android
         /// </summary>
         public void SetMaxMusicVolume()
         {
-            var maxVolume = _audioManager.GetStreamMaxVolume(AlarmStream);
-            MusicVolume = maxVolume;
+            MusicVolume = _audioManager.GetStreamMaxVolume(AlarmStream);
             
         }
    }
